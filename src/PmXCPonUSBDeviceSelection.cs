@@ -7,9 +7,7 @@ using torneTec.Visualization.PropertyGrid;
 using torneTec.Visualization;
 
 using torneTec.PlatformManagement.Automation;
-using torneTec.InterfaceDefinitions.PlatformManagement.Automation;
 
-using DsDiagnostics = torneTec.Diagnostics;
 using torneTec.Common.Automation;
 
 namespace torneTec.PlatformObjects

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using torneTec.Platform;
 using torneTec.PlatformManagement;
 using torneTec.PlatformManagement.Automation;
 using torneTec.PlatformObjects.Common;
