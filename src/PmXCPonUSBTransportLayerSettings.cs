@@ -603,7 +603,7 @@ namespace torneTec.PlatformObjects
                 {
                     // The marshalled call returns the same CounterSettings instance as the direct
                     // path.
-                    return m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<torneTec.PlatformManagement.Automation.IPmXCPonUSBCounterSettings>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).CounterSettings));
+                    return (torneTec.PlatformManagement.Automation.IPmXCPonUSBCounterSettings)m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<torneTec.PlatformManagement.Automation.IPmXCPonUSBCounterSettings>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).CounterSettings));
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
