@@ -36,7 +36,7 @@ namespace torneTec.PlatformObjects
 
         private PmXCPonUSBDeviceSelection m_EcuSelection;
         private PmXCPonUSBSettings m_XcpOnUsbSettings;
-        private PmXCPonUSBTransportLayerSettings m_XCPonUSBTransoprtLayerSettings;
+        private PmXCPonUSBTransportLayerSettings m_XCPonUSBTransportLayerSettings;
         private PmXCPonUSBGeneralSettings m_XCPonUSBGeneralSettings;
         /// <summary>
         /// One invoker per platform. Every automation entry point checks it and marshals onto its
@@ -53,7 +53,7 @@ namespace torneTec.PlatformObjects
             // of the platform.
             this.m_EcuSelection = new PmXCPonUSBDeviceSelection(this);
             this.m_XcpOnUsbSettings = new PmXCPonUSBSettings(this);
-            this.m_XCPonUSBTransoprtLayerSettings = new PmXCPonUSBTransportLayerSettings(this);
+            this.m_XCPonUSBTransportLayerSettings = new PmXCPonUSBTransportLayerSettings(this);
             this.m_XCPonUSBGeneralSettings = new PmXCPonUSBGeneralSettings(this);
         }
 
@@ -882,18 +882,18 @@ namespace torneTec.PlatformObjects
          /// </summary>
          public bool VerifyDevicePropertyValueAndCorrect(int propertyId, ref object ValueToWrite)
          {
-             global::torneTec.Common.InterfaceDefinitions.DeviceInterfacesLib.XCP.IXcpPlatformBase precision;
+             global::torneTec.Common.InterfaceDefinitions.DeviceInterfacesLib.XCP.IXcpPlatformBase xcpDevice;
              object correctedValue = null;
              bool isVerified = false;
 
              // A device that does not implement the XCP base interface is never asked, and the
              // method then returns false with ValueToWrite unchanged.
-             precision = base.Device as global::torneTec.Common.InterfaceDefinitions.DeviceInterfacesLib.XCP.IXcpPlatformBase;
-             if (precision != null)
+             xcpDevice = base.Device as global::torneTec.Common.InterfaceDefinitions.DeviceInterfacesLib.XCP.IXcpPlatformBase;
+             if (xcpDevice != null)
              {
                  try
                  {
-                     precision.VerifyPropertyValue(propertyId, ValueToWrite, ref correctedValue);
+                     xcpDevice.VerifyPropertyValue(propertyId, ValueToWrite, ref correctedValue);
                  }
                  catch (Exception e)
                  {
@@ -930,15 +930,15 @@ namespace torneTec.PlatformObjects
          /// </summary>
          public object VerifyDevicePropertyValue(int propertyId, object ValueToWrite)
          {
-             global::torneTec.Common.InterfaceDefinitions.DeviceInterfacesLib.XCP.IXcpPlatformBase precision;
+             global::torneTec.Common.InterfaceDefinitions.DeviceInterfacesLib.XCP.IXcpPlatformBase xcpDevice;
              object correctedValue = null;
 
-             precision = base.Device as global::torneTec.Common.InterfaceDefinitions.DeviceInterfacesLib.XCP.IXcpPlatformBase;
-             if (precision != null)
+             xcpDevice = base.Device as global::torneTec.Common.InterfaceDefinitions.DeviceInterfacesLib.XCP.IXcpPlatformBase;
+             if (xcpDevice != null)
              {
                  try
                  {
-                     precision.VerifyPropertyValue(propertyId, ValueToWrite, ref correctedValue);
+                     xcpDevice.VerifyPropertyValue(propertyId, ValueToWrite, ref correctedValue);
                  }
                  catch (Exception e)
                  {
@@ -962,8 +962,7 @@ namespace torneTec.PlatformObjects
 
         protected override Guid GetDeviceGuid()
         {
-            Guid guid = new Guid("CC35E39F-DA9D-4D33-9FFE-16ABBDD70D80");
-            return guid;
+            return new Guid("CC35E39F-DA9D-4D33-9FFE-16ABBDD70D80");
         }
 
         public override PlatformType ProvidedPlatformType
@@ -1033,7 +1032,7 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                return this.m_XCPonUSBTransoprtLayerSettings;
+                return this.m_XCPonUSBTransportLayerSettings;
             }
         }
 
@@ -1067,7 +1066,7 @@ namespace torneTec.PlatformObjects
             // logging; every name still reaches the base.
             if(propertyName.Equals("LogFileDir") || propertyName.Equals("MaxFileSize"))
             {
-                m_XCPonUSBTransoprtLayerSettings.TransportLayerLogging.OnSingleDevicePropertyChanged(propertyName);
+                m_XCPonUSBTransportLayerSettings.TransportLayerLogging.OnSingleDevicePropertyChanged(propertyName);
             }
             // The base runs after the logging forward, so the logging settings already hold the
             // new value when the base handles the change.
