@@ -290,7 +290,7 @@ namespace torneTec.PlatformObjects
                 ConnectionState state = torneTec.PlatformManagement.Automation.ConnectionState.Disconnected;
                 try
                 {
-                    state = ((DeviceExtensionBase)m_Platform).ConnectionState;
+                    state = m_Platform.ConnectionState;
                 }
                 catch (System.Exception) { } // just keep default state
 
@@ -321,7 +321,7 @@ namespace torneTec.PlatformObjects
                 object value = null;
                 // The read goes through the platform's device property store; a false return means
                 // no value could be read, and that is reported to COM clients as an exception.
-                if (((DeviceExtensionBase)m_Platform).GetDevicePropertyValue(DEV_PROP_USB_VENDOR_ID, out value) == false)
+                if (m_Platform.GetDevicePropertyValue(DEV_PROP_USB_VENDOR_ID, out value) == false)
                 {
                     throw new System.Runtime.InteropServices.COMException(torneTec.PlatformObjects.Common.Resources.CommonResources.IDS_EXCEPT_PROP_READ_ERROR);
                 }
@@ -332,7 +332,7 @@ namespace torneTec.PlatformObjects
 
             set
             {
-                ((DeviceExtensionBase)m_Platform).CheckDeviceStateDisconnected();
+                m_Platform.CheckDeviceStateDisconnected();
 
                 // call virtual function just to be correct
                 object valueObject = m_Platform.VerifyDevicePropertyValue(vpdid_VendorId, value);
@@ -342,7 +342,7 @@ namespace torneTec.PlatformObjects
                 {
                     // PropertyChanged is raised only after the platform accepts the value, so a
                     // failed write notifies no one.
-                    if (((DeviceExtensionBase)m_Platform).SetDevicePropertyValue(DEV_PROP_USB_VENDOR_ID, valueObject) == false)
+                    if (m_Platform.SetDevicePropertyValue(DEV_PROP_USB_VENDOR_ID, valueObject) == false)
                     {
                         throw new System.Runtime.InteropServices.COMException(torneTec.PlatformObjects.Common.Resources.CommonResources.IDS_EXCEPT_PROP_WRITE_ERROR);
                     }
@@ -377,7 +377,7 @@ namespace torneTec.PlatformObjects
                 object value = null;
                 // Read failure becomes a COM exception, and the stored value must be a boxed Int32
                 // for the cast below.
-                if (((DeviceExtensionBase)m_Platform).GetDevicePropertyValue(DEV_PROP_USB_PRODUCT_ID, out value) == false)
+                if (m_Platform.GetDevicePropertyValue(DEV_PROP_USB_PRODUCT_ID, out value) == false)
                 {
                     throw new System.Runtime.InteropServices.COMException(torneTec.PlatformObjects.Common.Resources.CommonResources.IDS_EXCEPT_PROP_READ_ERROR);
                 }
@@ -386,7 +386,7 @@ namespace torneTec.PlatformObjects
 
             set
             {
-                ((DeviceExtensionBase)m_Platform).CheckDeviceStateDisconnected();
+                m_Platform.CheckDeviceStateDisconnected();
 
                 // call virtual function just to be correct
                 object valueObject = m_Platform.VerifyDevicePropertyValue(vpdid_ProductId, value);
@@ -394,7 +394,7 @@ namespace torneTec.PlatformObjects
                 // only set if precondition are fullfilled
                 if (valueObject != null)
                 {
-                    if (((DeviceExtensionBase)m_Platform).SetDevicePropertyValue(DEV_PROP_USB_PRODUCT_ID, valueObject) == false)
+                    if (m_Platform.SetDevicePropertyValue(DEV_PROP_USB_PRODUCT_ID, valueObject) == false)
                     {
                         throw new System.Runtime.InteropServices.COMException(torneTec.PlatformObjects.Common.Resources.CommonResources.IDS_EXCEPT_PROP_WRITE_ERROR);
                     }
@@ -428,7 +428,7 @@ namespace torneTec.PlatformObjects
                 object value = null;
                 // A read failure becomes a COM exception; a stored null comes back as null and a
                 // non-string value fails the cast.
-                if (((DeviceExtensionBase)m_Platform).GetDevicePropertyValue(DEV_PROP_USB_IF_DESCRIPTOR, out value) == false)
+                if (m_Platform.GetDevicePropertyValue(DEV_PROP_USB_IF_DESCRIPTOR, out value) == false)
                 {
                     throw new System.Runtime.InteropServices.COMException(torneTec.PlatformObjects.Common.Resources.CommonResources.IDS_EXCEPT_PROP_READ_ERROR);
                 }
@@ -437,7 +437,7 @@ namespace torneTec.PlatformObjects
 
             set
             {
-                ((DeviceExtensionBase)m_Platform).CheckDeviceStateDisconnected();
+                m_Platform.CheckDeviceStateDisconnected();
 
                 // call virtual function just to be correct
                 object valueObject = m_Platform.VerifyDevicePropertyValue(vpdid_InterfaceStringDescriptor, value);
@@ -445,7 +445,7 @@ namespace torneTec.PlatformObjects
                 // only set if precondition are fullfilled
                 if (valueObject != null)
                 {
-                    if (((DeviceExtensionBase)m_Platform).SetDevicePropertyValue(DEV_PROP_USB_IF_DESCRIPTOR, valueObject) == false)
+                    if (m_Platform.SetDevicePropertyValue(DEV_PROP_USB_IF_DESCRIPTOR, valueObject) == false)
                     {
                         throw new System.Runtime.InteropServices.COMException(torneTec.PlatformObjects.Common.Resources.CommonResources.IDS_EXCEPT_PROP_WRITE_ERROR);
                     }

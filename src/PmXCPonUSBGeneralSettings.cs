@@ -48,8 +48,7 @@ namespace torneTec.PlatformObjects
           // interface, its namespace or the property breaks this only at run time, with an
           // ArgumentException. The same applies to every name string below.
           STAInvoker.STACallWrapper<bool> del = (STAInvoker.STACallWrapper<bool>)System.Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<bool>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBGeneralSettings.get_ConfirmAutomaticPageSwitch");
-          // Call returns object, so the result is unboxed back to the property type.
-          return (bool)(m_STAInvoker.Call(del));
+          return m_STAInvoker.Call(del);
         }
 
         // The AutomationFlag is held only while the inherited value is read. The using block
@@ -104,7 +103,7 @@ namespace torneTec.PlatformObjects
         if (m_STAInvoker.InvokeRequired == true)
         {
           STAInvoker.STACallWrapper<bool> del = (STAInvoker.STACallWrapper<bool>)System.Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<bool>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBGeneralSettings.get_VerifyPageConsistency");
-          return (bool)(m_STAInvoker.Call(del));
+          return m_STAInvoker.Call(del);
         }
 
         using (AutomationFlag af = new AutomationFlag(true))
@@ -138,8 +137,7 @@ namespace torneTec.PlatformObjects
     }
 
     /// <summary>
-    /// The enum is unboxed from the invoker's object result. The setter passes the value on
-    /// unchanged and does no range check here.
+    /// The setter passes the value on unchanged and does no range check here.
     /// </summary>
     InitialPageType IPmXCPonUSBGeneralSettings.InitialPage
     {
@@ -148,7 +146,7 @@ namespace torneTec.PlatformObjects
         if (m_STAInvoker.InvokeRequired == true)
         {
           STAInvoker.STACallWrapper<InitialPageType> del = (STAInvoker.STACallWrapper<InitialPageType>)System.Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<InitialPageType>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBGeneralSettings.get_InitialPage");
-          return (InitialPageType)(m_STAInvoker.Call(del));
+          return m_STAInvoker.Call(del);
         }
 
         using (AutomationFlag af = new AutomationFlag(true))
@@ -193,7 +191,7 @@ namespace torneTec.PlatformObjects
         if (m_STAInvoker.InvokeRequired == true)
         {
           STAInvoker.STACallWrapper<bool> del = (STAInvoker.STACallWrapper<bool>)System.Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<bool>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBGeneralSettings.get_CrossRead");
-          return (bool)(m_STAInvoker.Call(del));
+          return m_STAInvoker.Call(del);
         }
 
         using (AutomationFlag af = new AutomationFlag(true))
@@ -235,7 +233,7 @@ namespace torneTec.PlatformObjects
         if (m_STAInvoker.InvokeRequired == true)
         {
           STAInvoker.STACallWrapper<OnlineCalibrationBehavior> del = (STAInvoker.STACallWrapper<OnlineCalibrationBehavior>)System.Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<OnlineCalibrationBehavior>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBGeneralSettings.get_StartOnlineCalibrationBehavior");
-          return (OnlineCalibrationBehavior)(m_STAInvoker.Call(del));
+          return m_STAInvoker.Call(del);
         }
 
         using (AutomationFlag af = new AutomationFlag(true))
@@ -279,7 +277,7 @@ namespace torneTec.PlatformObjects
         if (m_STAInvoker.InvokeRequired == true)
         {
           STAInvoker.STACallWrapper<OnlineCalibrationBehavior> del = (STAInvoker.STACallWrapper<OnlineCalibrationBehavior>)System.Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<OnlineCalibrationBehavior>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBGeneralSettings.get_ResumeOnlineCalibrationBehavior");
-          return (OnlineCalibrationBehavior)(m_STAInvoker.Call(del));
+          return m_STAInvoker.Call(del);
         }
 
         using (AutomationFlag af = new AutomationFlag(true))
@@ -322,7 +320,7 @@ namespace torneTec.PlatformObjects
         if (m_STAInvoker.InvokeRequired == true)
         {
           STAInvoker.STACallWrapper<AutomaticReconnectBehavior> del = (STAInvoker.STACallWrapper<AutomaticReconnectBehavior>)System.Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<AutomaticReconnectBehavior>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBGeneralSettings.get_AutomaticReconnectBehavior");
-          return (AutomaticReconnectBehavior)(m_STAInvoker.Call(del));
+          return m_STAInvoker.Call(del);
         }
 
         using (AutomationFlag af = new AutomationFlag(true))
@@ -365,7 +363,7 @@ namespace torneTec.PlatformObjects
         if (m_STAInvoker.InvokeRequired == true)
         {
           STAInvoker.STACallWrapper<bool> del = (STAInvoker.STACallWrapper<bool>)System.Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<bool>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBGeneralSettings.get_DisplayStatusInformation");
-          return (bool)(m_STAInvoker.Call(del));
+          return m_STAInvoker.Call(del);
         }
 
         using (AutomationFlag af = new AutomationFlag(true))
@@ -409,8 +407,8 @@ namespace torneTec.PlatformObjects
         // name string is needed here. The re-entry lands on the target thread, where
         // InvokeRequired is false.
         STAInvoker.STACallWrapper<bool, OnlineCalibrationBehavior> del = new STAInvoker.STACallWrapper<bool, OnlineCalibrationBehavior>(((IPmXCPonUSBGeneralSettings)this).SupportsStartOnlineCalibrationBehavior);
-        // The argument is forwarded to the invoker and the boxed bool result is unboxed.
-        return (bool)(m_STAInvoker.Call(del, behavior));
+        // The argument is forwarded to the invoker and its bool result returned.
+        return m_STAInvoker.Call(del, behavior);
       }
 
       using (AutomationFlag af = new AutomationFlag(true))
@@ -428,7 +426,7 @@ namespace torneTec.PlatformObjects
         // The delegate is bound through the interface cast, as in
         // SupportsStartOnlineCalibrationBehavior.
         STAInvoker.STACallWrapper<bool, OnlineCalibrationBehavior> del = new STAInvoker.STACallWrapper<bool, OnlineCalibrationBehavior>(((IPmXCPonUSBGeneralSettings)this).SupportsResumeOnlineCalibrationBehavior);
-        return (bool)(m_STAInvoker.Call(del, behavior));
+        return m_STAInvoker.Call(del, behavior);
       }
 
       using (AutomationFlag af = new AutomationFlag(true))

@@ -453,7 +453,7 @@ namespace torneTec.PlatformObjects
                     // same explicit member, which then takes the direct path on the STA thread.
                     // The cast to the interface matters: a plain this.MaximumDriverTransferSize
                     // would bind to the public property and skip the AutomationFlag scope.
-                    return (int)m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<int>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).MaximumDriverTransferSize));
+                    return m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<int>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).MaximumDriverTransferSize));
                 }
                 // The using block disposes the flag when the public getter returns or throws, so
                 // the flag covers only this call.
@@ -498,7 +498,7 @@ namespace torneTec.PlatformObjects
             {
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    return (int)m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<int>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).MessageBufferSize));
+                    return m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<int>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).MessageBufferSize));
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
@@ -530,7 +530,7 @@ namespace torneTec.PlatformObjects
             {
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    return (int)m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<int>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).NumberOfTransportBuffers));
+                    return m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<int>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).NumberOfTransportBuffers));
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
@@ -566,7 +566,7 @@ namespace torneTec.PlatformObjects
             {
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    return (torneTec.PlatformManagement.Automation.XCPThreadPriority)m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<torneTec.PlatformManagement.Automation.XCPThreadPriority>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).CommunicationThreadPriority));
+                    return m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<torneTec.PlatformManagement.Automation.XCPThreadPriority>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).CommunicationThreadPriority));
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
@@ -603,7 +603,7 @@ namespace torneTec.PlatformObjects
                 {
                     // The marshalled call returns the same CounterSettings instance as the direct
                     // path.
-                    return (torneTec.PlatformManagement.Automation.IPmXCPonUSBCounterSettings)m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<torneTec.PlatformManagement.Automation.IPmXCPonUSBCounterSettings>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).CounterSettings));
+                    return m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<torneTec.PlatformManagement.Automation.IPmXCPonUSBCounterSettings>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).CounterSettings));
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
@@ -621,7 +621,7 @@ namespace torneTec.PlatformObjects
             {
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    return (bool)m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<bool>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).InterpolateTimeStampValues));
+                    return m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<bool>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).InterpolateTimeStampValues));
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
@@ -658,7 +658,7 @@ namespace torneTec.PlatformObjects
                 {
                     // Like the direct path, this returns the single TransportLayerLogging instance
                     // created in the constructor.
-                    return (torneTec.PlatformManagement.Automation.IPmCalibrationPlatformTransportLayerLogging)m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<torneTec.PlatformManagement.Automation.IPmCalibrationPlatformTransportLayerLogging>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).TransportLayerLogging));
+                    return m_STAInvoker.Call(new torneTec.Common.Automation.STAInvoker.STACallWrapper<torneTec.PlatformManagement.Automation.IPmCalibrationPlatformTransportLayerLogging>(() => ((torneTec.PlatformManagement.Automation.IPmXCPonUSBTransportLayerSettings)this).TransportLayerLogging));
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
