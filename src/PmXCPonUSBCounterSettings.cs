@@ -39,8 +39,7 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                bool isSTAThread = m_STAInvoker.InvokeRequired;
-                if (isSTAThread)
+                if (m_STAInvoker.InvokeRequired)
                 {
                     // Bound by the explicit interface member's full name, so renaming the
                     // interface or property breaks this only at run time.
@@ -57,8 +56,7 @@ namespace torneTec.PlatformObjects
             }
             set
             {
-                bool isSTAThread = m_STAInvoker.InvokeRequired;
-                if (isSTAThread)
+                if (m_STAInvoker.InvokeRequired)
                 {
                     torneTec.Common.Automation.STAInvoker.STACallWrapperVoid<bool> staFunc = (torneTec.Common.Automation.STAInvoker.STACallWrapperVoid<bool>)Delegate.CreateDelegate(typeof(torneTec.Common.Automation.STAInvoker.STACallWrapperVoid<bool>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBCounterSettings.set_PacketCounterValidation");
                     // The setter re-enters through the invoker, and the early return keeps the

@@ -73,8 +73,7 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                bool isSTAThread = m_STAInvoker.InvokeRequired;
-                if (isSTAThread)
+                if (m_STAInvoker.InvokeRequired)
                 {
                     // The delegate is bound by the explicit interface member's full name, so
                     // renaming the interface, its namespace or this property breaks the lookup at
@@ -96,8 +95,7 @@ namespace torneTec.PlatformObjects
             }
             set
             {
-                bool isSTAThread = m_STAInvoker.InvokeRequired;
-                if (isSTAThread)
+                if (m_STAInvoker.InvokeRequired)
                 {
                     torneTec.Common.Automation.STAInvoker.STACallWrapperVoid<Int32> staFunc = (torneTec.Common.Automation.STAInvoker.STACallWrapperVoid<Int32>)Delegate.CreateDelegate(typeof(torneTec.Common.Automation.STAInvoker.STACallWrapperVoid<Int32>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBDeviceSelection.set_VendorIdentifier");
                     // The value is handed to the invoker, which runs this setter again; returning
@@ -152,8 +150,7 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                bool isSTAThread = m_STAInvoker.InvokeRequired;
-                if (isSTAThread)
+                if (m_STAInvoker.InvokeRequired)
                 {
                     // Bound by name like the vendor getter; the string must follow any rename of
                     // the interface or property.
@@ -170,8 +167,7 @@ namespace torneTec.PlatformObjects
             }
             set
             {
-                bool isSTAThread = m_STAInvoker.InvokeRequired;
-                if (isSTAThread)
+                if (m_STAInvoker.InvokeRequired)
                 {
                     // The setter re-enters through the invoker, and the early return keeps the
                     // check and write from happening twice.
@@ -221,8 +217,7 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                bool isSTAThread = m_STAInvoker.InvokeRequired;
-                if (isSTAThread)
+                if (m_STAInvoker.InvokeRequired)
                 {
                     // Bound by name like the other getters, so the string must be kept in step
                     // with the interface member.
@@ -239,8 +234,7 @@ namespace torneTec.PlatformObjects
             }
             set
             {
-                bool isSTAThread = m_STAInvoker.InvokeRequired;
-                if (isSTAThread)
+                if (m_STAInvoker.InvokeRequired)
                 {
                     // The setter re-enters through the invoker, and the early return keeps the
                     // check and write from happening twice.

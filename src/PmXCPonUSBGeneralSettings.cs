@@ -53,7 +53,7 @@ namespace torneTec.PlatformObjects
 
         // The AutomationFlag is held only while the inherited value is read. The using block
         // releases it even when the read throws.
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           // Inside the class, this.ConfirmAutomaticPageSwitch resolves to the inherited public
           // member, not the explicit interface property, so this does not recurse. The same holds
@@ -75,7 +75,7 @@ namespace torneTec.PlatformObjects
 
         // The lock is read from the AppDomain on every write, on the target thread, so a lock set
         // after this object was created still applies.
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           // Check if the PlatformConfiguration object was created by the automation object
           object[] automationData = System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
@@ -106,7 +106,7 @@ namespace torneTec.PlatformObjects
           return m_STAInvoker.Call(del);
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           return this.VerifyPageConsistency;
         }
@@ -120,7 +120,7 @@ namespace torneTec.PlatformObjects
           return;
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           // Check if the PlatformConfiguration object was created by the automation object
           object[] automationData = System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
@@ -149,7 +149,7 @@ namespace torneTec.PlatformObjects
           return m_STAInvoker.Call(del);
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           return this.InitialPage;
         }
@@ -163,7 +163,7 @@ namespace torneTec.PlatformObjects
           return;
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           // Check if the PlatformConfiguration object was created by the automation object
           object[] automationData = System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
@@ -194,7 +194,7 @@ namespace torneTec.PlatformObjects
           return m_STAInvoker.Call(del);
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           return this.CrossRead;
         }
@@ -207,7 +207,7 @@ namespace torneTec.PlatformObjects
           m_STAInvoker.Call(del, value);
           return;
         }
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           // Check if the PlatformConfiguration object was created by the automation object
           object[] automationData = System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
@@ -236,7 +236,7 @@ namespace torneTec.PlatformObjects
           return m_STAInvoker.Call(del);
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           return this.StartOnlineCalibrationBehavior;
         }
@@ -250,7 +250,7 @@ namespace torneTec.PlatformObjects
           return;
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           // Check if the PlatformConfiguration object was created by the automation object
           object[] automationData = System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
@@ -280,7 +280,7 @@ namespace torneTec.PlatformObjects
           return m_STAInvoker.Call(del);
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           return this.ResumeOnlineCalibrationBehavior;
         }
@@ -294,7 +294,7 @@ namespace torneTec.PlatformObjects
           return;
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           // Check if the PlatformConfiguration object was created by the automation object
           object[] automationData = System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
@@ -323,7 +323,7 @@ namespace torneTec.PlatformObjects
           return m_STAInvoker.Call(del);
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           return this.AutomaticReconnectBehavior;
         }
@@ -337,7 +337,7 @@ namespace torneTec.PlatformObjects
           return;
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           // Check if the PlatformConfiguration object was created by the automation object
           object[] automationData = System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
@@ -366,7 +366,7 @@ namespace torneTec.PlatformObjects
           return m_STAInvoker.Call(del);
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           return this.DisplayStatusInformation;
         }
@@ -380,7 +380,7 @@ namespace torneTec.PlatformObjects
           return;
         }
 
-        using (AutomationFlag af = new AutomationFlag(true))
+        using (new AutomationFlag(true))
         {
           // Check if the PlatformConfiguration object was created by the automation object
           object[] automationData = System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
@@ -411,7 +411,7 @@ namespace torneTec.PlatformObjects
         return m_STAInvoker.Call(del, behavior);
       }
 
-      using (AutomationFlag af = new AutomationFlag(true))
+      using (new AutomationFlag(true))
       {
         // base. calls the base class implementation directly, not this explicit interface method,
         // so the call does not loop.
@@ -429,7 +429,7 @@ namespace torneTec.PlatformObjects
         return m_STAInvoker.Call(del, behavior);
       }
 
-      using (AutomationFlag af = new AutomationFlag(true))
+      using (new AutomationFlag(true))
       {
         // The answer comes entirely from the base class; this type adds only thread marshalling
         // and the automation flag.

@@ -145,7 +145,7 @@ namespace torneTec.PlatformObjects
                 {
                     // The flag covers both the permission check and the write, so it is disposed
                     // whether either one throws or the write succeeds.
-                    using (AutomationFlag EnableAutomationFlag = new AutomationFlag(true))
+                    using (new AutomationFlag(true))
                     {
                         // Check whether configuration changes are allowed
                         object[] paramData = (System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[]);
@@ -209,7 +209,7 @@ namespace torneTec.PlatformObjects
                 }
                 else
                 {
-                    using (AutomationFlag EnableAutomationFlag = new AutomationFlag(true))
+                    using (new AutomationFlag(true))
                     {
                         // Check whether configuration changes are allowed
                         object[] paramData = (System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[]);
@@ -265,7 +265,7 @@ namespace torneTec.PlatformObjects
                 }
                 else
                 {
-                    using (AutomationFlag EnableAutomationFlag = new AutomationFlag(true))
+                    using (new AutomationFlag(true))
                     {
                         // Check whether configuration changes are allowed
                         object[] paramData = (System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[]);
@@ -321,7 +321,7 @@ namespace torneTec.PlatformObjects
                 }
                 else
                 {
-                    using (AutomationFlag EnableAutomationFlag = new AutomationFlag(true))
+                    using (new AutomationFlag(true))
                     {
                         // Check whether configuration changes are allowed
                         object[] paramData = (System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[]);
@@ -377,7 +377,7 @@ namespace torneTec.PlatformObjects
                 }
                 else
                 {
-                    using (AutomationFlag EnableAutomationFlag = new AutomationFlag(true))
+                    using (new AutomationFlag(true))
                     {
                         // Check whether configuration changes are allowed
                         object[] paramData = (System.AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[]);

@@ -166,8 +166,6 @@ namespace torneTec.PlatformObjects
         {
             get
             {
-                torneTec.PlatformManagement.Automation.XCPThreadPriority threadPriority = torneTec.PlatformManagement.Automation.XCPThreadPriority.Normal;
-
                 object o = null;
                 if (m_Platform.GetDevicePropertyValue(DEV_PROP_USB_MEASUREMENT_THREAD_PRIO, out o) == false)
                 {
@@ -176,8 +174,7 @@ namespace torneTec.PlatformObjects
                 // A stored value that is not a string throws InvalidCastException. A null value,
                 // or any string other than the three known names, reaches the default branch and
                 // throws ArgumentException.
-                threadPriority = TranslatePriority((string)o);
-                return threadPriority;
+                return TranslatePriority((string)o);
             }
             set
             {
