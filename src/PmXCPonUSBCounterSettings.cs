@@ -66,7 +66,7 @@ namespace torneTec.PlatformObjects
                 }
 
                 // read whether configuration is currently allowed
-                System.Object[] constParam;
+                System.Object[] automationData;
                 System.String errorMessage;
 
                 // set automation flag
@@ -74,13 +74,13 @@ namespace torneTec.PlatformObjects
                 {
                     // Writes are refused only when the domain slot is a two element array holding
                     // false and a string message; in every other case the value is written.
-                    constParam = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as Object[];
+                    automationData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as Object[];
                     // check whether the platform has been connected or is in an invalid state
-                    if (constParam != null && constParam.Length == 2)
+                    if (automationData != null && automationData.Length == 2)
                     {
-                        if ((constParam[0] is Boolean) && ((Boolean)constParam[0] == false))
+                        if ((automationData[0] is Boolean) && ((Boolean)automationData[0] == false))
                         {
-                            errorMessage = constParam[1] as System.String;
+                            errorMessage = automationData[1] as System.String;
                             if (errorMessage != null)
                             {
                                 throw new System.InvalidOperationException(errorMessage);

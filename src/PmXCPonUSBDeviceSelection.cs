@@ -105,7 +105,7 @@ namespace torneTec.PlatformObjects
                 }
 
                 // read whether configuration is currently allowed
-                System.Object[] constParam;
+                System.Object[] automationData;
                 System.String errorMessage;
 
                 // set automation flag
@@ -113,16 +113,16 @@ namespace torneTec.PlatformObjects
                 {
                     // The domain slot holds a two element array: a Boolean saying whether
                     // configuration is allowed, then the message to report when it is not.
-                    constParam = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as Object[];
+                    automationData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as Object[];
                     // check whether the platform has been connected or is in an invalid state
-                    if (constParam != null && constParam.Length == 2)
+                    if (automationData != null && automationData.Length == 2)
                     {
                         // A write is refused only when the slot exists, has exactly two entries,
                         // the first is false and the second is a string; any other shape lets the
                         // write go ahead.
-                        if ((constParam[0] is Boolean) && ((Boolean)constParam[0] == false))
+                        if ((automationData[0] is Boolean) && ((Boolean)automationData[0] == false))
                         {
-                            errorMessage = constParam[1] as System.String;
+                            errorMessage = automationData[1] as System.String;
                             if (errorMessage != null)
                             {
                                 // The message from the slot becomes the exception text seen by the
@@ -177,7 +177,7 @@ namespace torneTec.PlatformObjects
                 }
 
                 // read whether configuration is currently allowed
-                System.Object[] constParam;
+                System.Object[] automationData;
                 System.String errorMessage;
 
                 // set automation flag
@@ -185,13 +185,13 @@ namespace torneTec.PlatformObjects
                 {
                     // Same configuration gate as the vendor setter: an array of a Boolean and a
                     // message string.
-                    constParam = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as Object[];
+                    automationData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as Object[];
                     // check whether the platform has been connected or is in an invalid state
-                    if (constParam != null && constParam.Length == 2)
+                    if (automationData != null && automationData.Length == 2)
                     {
-                        if ((constParam[0] is Boolean) && ((Boolean)constParam[0] == false))
+                        if ((automationData[0] is Boolean) && ((Boolean)automationData[0] == false))
                         {
-                            errorMessage = constParam[1] as System.String;
+                            errorMessage = automationData[1] as System.String;
                             if (errorMessage != null)
                             {
                                 throw new System.InvalidOperationException(errorMessage);
@@ -244,7 +244,7 @@ namespace torneTec.PlatformObjects
                 }
 
                 // read whether configuration is currently allowed
-                System.Object[] constParam;
+                System.Object[] automationData;
                 System.String errorMessage;
 
                 // set automation flag
@@ -252,13 +252,13 @@ namespace torneTec.PlatformObjects
                 {
                     // Same configuration gate as the other setters; only a false flag with a
                     // string message blocks the write.
-                    constParam = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as Object[];
+                    automationData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as Object[];
                     // check whether the platform has been connected or is in an invalid state
-                    if (constParam != null && constParam.Length == 2)
+                    if (automationData != null && automationData.Length == 2)
                     {
-                        if ((constParam[0] is Boolean) && ((Boolean)constParam[0] == false))
+                        if ((automationData[0] is Boolean) && ((Boolean)automationData[0] == false))
                         {
-                            errorMessage = constParam[1] as System.String;
+                            errorMessage = automationData[1] as System.String;
                             if (errorMessage != null)
                             {
                                 throw new System.InvalidOperationException(errorMessage);

@@ -33,7 +33,7 @@ namespace torneTec.PlatformObjects
         /// <summary>
         /// Device property "USBConfigurationIndex".
         /// </summary>
-        private const string DEV_PROP_USB_CONFIGURATOR_INDEX = "USBConfigurationIndex";
+        private const string DEV_PROP_USB_CONFIGURATION_INDEX = "USBConfigurationIndex";
         /// <summary>
         /// Device property "USBRESEndpoint".
         /// </summary>
@@ -114,10 +114,10 @@ namespace torneTec.PlatformObjects
                     // the property name, so renaming the interface, its namespace or the property
                     // still compiles, but Delegate.CreateDelegate then throws ArgumentException on
                     // the first call that needs marshalling.
-                    STAInvoker.STACallWrapper<int> CreateDelegate = (STAInvoker.STACallWrapper<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.get_CMD_STIMEndpointNumber");
+                    STAInvoker.STACallWrapper<int> staFunc = (STAInvoker.STACallWrapper<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.get_CMD_STIMEndpointNumber");
                     // The delegate targets this same accessor, so the call re-enters it on the
                     // invoker's thread and continues in the else branch there.
-                    return this.m_STAInvoker.Call<int>(CreateDelegate);
+                    return this.m_STAInvoker.Call<int>(staFunc);
                 }
                 else
                 {
@@ -138,8 +138,8 @@ namespace torneTec.PlatformObjects
                 // write both run on the invoker's thread, not on the caller's.
                 if (m_STAInvoker.InvokeRequired)
                 {
-                    STAInvoker.STACallWrapperVoid<int> CreateDelegate = (STAInvoker.STACallWrapperVoid<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapperVoid<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.set_CMD_STIMEndpointNumber");
-                    this.m_STAInvoker.Call(CreateDelegate, value);
+                    STAInvoker.STACallWrapperVoid<int> staFunc = (STAInvoker.STACallWrapperVoid<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapperVoid<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.set_CMD_STIMEndpointNumber");
+                    this.m_STAInvoker.Call(staFunc, value);
                 }
                 else
                 {
@@ -187,8 +187,8 @@ namespace torneTec.PlatformObjects
                 {
                     // Same marshalling as CMD_STIMEndpointNumber. The accessor name string must
                     // match this property.
-                    STAInvoker.STACallWrapper<int> CreateDelegate = (STAInvoker.STACallWrapper<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.get_RES_ERR_DAQEndpointNumber");
-                    return this.m_STAInvoker.Call<int>(CreateDelegate);
+                    STAInvoker.STACallWrapper<int> staFunc = (STAInvoker.STACallWrapper<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.get_RES_ERR_DAQEndpointNumber");
+                    return this.m_STAInvoker.Call<int>(staFunc);
                 }
                 else
                 {
@@ -204,8 +204,8 @@ namespace torneTec.PlatformObjects
                 {
                     // The accessor name string must match this property, or CreateDelegate throws
                     // ArgumentException at run time.
-                    STAInvoker.STACallWrapperVoid<int> CreateDelegate = (STAInvoker.STACallWrapperVoid<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapperVoid<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.set_RES_ERR_DAQEndpointNumber");
-                    this.m_STAInvoker.Call(CreateDelegate, value);
+                    STAInvoker.STACallWrapperVoid<int> staFunc = (STAInvoker.STACallWrapperVoid<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapperVoid<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.set_RES_ERR_DAQEndpointNumber");
+                    this.m_STAInvoker.Call(staFunc, value);
                 }
                 else
                 {
@@ -243,8 +243,8 @@ namespace torneTec.PlatformObjects
                 {
                     // Same marshalling as CMD_STIMEndpointNumber. The accessor name string must
                     // match this property.
-                    STAInvoker.STACallWrapper<int> CreateDelegate = (STAInvoker.STACallWrapper<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.get_AlternateSettingNumber");
-                    return this.m_STAInvoker.Call<int>(CreateDelegate);
+                    STAInvoker.STACallWrapper<int> staFunc = (STAInvoker.STACallWrapper<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.get_AlternateSettingNumber");
+                    return this.m_STAInvoker.Call<int>(staFunc);
                 }
                 else
                 {
@@ -260,8 +260,8 @@ namespace torneTec.PlatformObjects
                 {
                     // The accessor name string must match this property, or CreateDelegate throws
                     // ArgumentException at run time.
-                    STAInvoker.STACallWrapperVoid<int> CreateDelegate = (STAInvoker.STACallWrapperVoid<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapperVoid<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.set_AlternateSettingNumber");
-                    this.m_STAInvoker.Call(CreateDelegate, value);
+                    STAInvoker.STACallWrapperVoid<int> staFunc = (STAInvoker.STACallWrapperVoid<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapperVoid<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.set_AlternateSettingNumber");
+                    this.m_STAInvoker.Call(staFunc, value);
                 }
                 else
                 {
@@ -299,8 +299,8 @@ namespace torneTec.PlatformObjects
                 {
                     // Same marshalling as CMD_STIMEndpointNumber. The accessor name string must
                     // match this property.
-                    STAInvoker.STACallWrapper<int> CreateDelegate = (STAInvoker.STACallWrapper<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.get_InterfaceNumber");
-                    return this.m_STAInvoker.Call<int>(CreateDelegate);
+                    STAInvoker.STACallWrapper<int> staFunc = (STAInvoker.STACallWrapper<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.get_InterfaceNumber");
+                    return this.m_STAInvoker.Call<int>(staFunc);
                 }
                 else
                 {
@@ -316,8 +316,8 @@ namespace torneTec.PlatformObjects
                 {
                     // The accessor name string must match this property, or CreateDelegate throws
                     // ArgumentException at run time.
-                    STAInvoker.STACallWrapperVoid<int> CreateDelegate = (STAInvoker.STACallWrapperVoid<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapperVoid<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.set_InterfaceNumber");
-                    this.m_STAInvoker.Call(CreateDelegate, value);
+                    STAInvoker.STACallWrapperVoid<int> staFunc = (STAInvoker.STACallWrapperVoid<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapperVoid<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.set_InterfaceNumber");
+                    this.m_STAInvoker.Call(staFunc, value);
                 }
                 else
                 {
@@ -355,8 +355,8 @@ namespace torneTec.PlatformObjects
                 {
                     // Same marshalling as CMD_STIMEndpointNumber. The accessor name string must
                     // match this property.
-                    STAInvoker.STACallWrapper<int> CreateDelegate = (STAInvoker.STACallWrapper<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.get_ConfigurationNumber");
-                    return this.m_STAInvoker.Call<int>(CreateDelegate);
+                    STAInvoker.STACallWrapper<int> staFunc = (STAInvoker.STACallWrapper<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapper<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.get_ConfigurationNumber");
+                    return this.m_STAInvoker.Call<int>(staFunc);
                 }
                 else
                 {
@@ -372,8 +372,8 @@ namespace torneTec.PlatformObjects
                 {
                     // The accessor name string must match this property, or CreateDelegate throws
                     // ArgumentException at run time.
-                    STAInvoker.STACallWrapperVoid<int> CreateDelegate = (STAInvoker.STACallWrapperVoid<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapperVoid<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.set_ConfigurationNumber");
-                    this.m_STAInvoker.Call(CreateDelegate, value);
+                    STAInvoker.STACallWrapperVoid<int> staFunc = (STAInvoker.STACallWrapperVoid<int>)Delegate.CreateDelegate(typeof(STAInvoker.STACallWrapperVoid<int>), this, "torneTec.PlatformManagement.Automation.IPmXCPonUSBSettings.set_ConfigurationNumber");
+                    this.m_STAInvoker.Call(staFunc, value);
                 }
                 else
                 {
@@ -552,7 +552,7 @@ namespace torneTec.PlatformObjects
 
                 // Read, and check whether the property value could be found
                 if (!m_Platform.GetDevicePropertyValue(
-                      DEV_PROP_USB_CONFIGURATOR_INDEX, out obj))
+                      DEV_PROP_USB_CONFIGURATION_INDEX, out obj))
                 {
                     throw new COMException(CommonResources.IDS_EXCEPT_PROP_READ_ERROR);
                 }
@@ -574,7 +574,7 @@ namespace torneTec.PlatformObjects
                 if (obj != null)
                 {
                     // Write, and check whether the write process succeeded
-                    if (!m_Platform.SetDevicePropertyValue(DEV_PROP_USB_CONFIGURATOR_INDEX, obj))
+                    if (!m_Platform.SetDevicePropertyValue(DEV_PROP_USB_CONFIGURATION_INDEX, obj))
                     {
                         throw new COMException(CommonResources.IDS_EXCEPT_PROP_WRITE_ERROR);
                     }
