@@ -196,9 +196,9 @@ namespace torneTec.PlatformObjects
 
                 // The event is raised only after the device write succeeded. A thrown write error
                 // leaves subscribers unnotified.
-                if (p != null)
+                if (m_PropertyChanged != null)
                 {
-                    p(this, new PropertyChangedEventArgs("CommunicationThreadPriority"));
+                    m_PropertyChanged(this, new PropertyChangedEventArgs("CommunicationThreadPriority"));
                 }
             }
         }
@@ -245,9 +245,9 @@ namespace torneTec.PlatformObjects
                     throw new COMException(CommonResources.IDS_EXCEPT_PROP_WRITE_ERROR);
                 }
 
-                if (p != null)
+                if (m_PropertyChanged != null)
                 {
-                    p(this, new PropertyChangedEventArgs("InterpolateTimeStampValues"));
+                    m_PropertyChanged(this, new PropertyChangedEventArgs("InterpolateTimeStampValues"));
                 }
             }
         }
@@ -293,9 +293,9 @@ namespace torneTec.PlatformObjects
                     {
                         throw new System.Runtime.InteropServices.COMException(CommonResources.IDS_EXCEPT_PROP_WRITE_ERROR);
                     }
-                    if (p != null)
+                    if (m_PropertyChanged != null)
                     {
-                        p(this, new PropertyChangedEventArgs("MaximumDriverTransferSize"));
+                        m_PropertyChanged(this, new PropertyChangedEventArgs("MaximumDriverTransferSize"));
                     }
                 }
             }
@@ -339,9 +339,9 @@ namespace torneTec.PlatformObjects
                     {
                         throw new System.Runtime.InteropServices.COMException(CommonResources.IDS_EXCEPT_PROP_WRITE_ERROR);
                     }
-                    if (p != null)
+                    if (m_PropertyChanged != null)
                     {
-                        p(this, new PropertyChangedEventArgs("MessageBufferSize"));
+                        m_PropertyChanged(this, new PropertyChangedEventArgs("MessageBufferSize"));
                     }
                 }
             }
@@ -384,9 +384,9 @@ namespace torneTec.PlatformObjects
                     {
                         throw new System.Runtime.InteropServices.COMException(CommonResources.IDS_EXCEPT_PROP_WRITE_ERROR);
                     }
-                    if (p != null)
+                    if (m_PropertyChanged != null)
                     {
-                        p(this, new PropertyChangedEventArgs("NumberOfTransportBuffers"));
+                        m_PropertyChanged(this, new PropertyChangedEventArgs("NumberOfTransportBuffers"));
                     }
                 }
             }
@@ -473,17 +473,17 @@ namespace torneTec.PlatformObjects
                 // write never run.
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
-                    string isDisallowedString;
-                    object[] isAllowedData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
+                    string errorMessage;
+                    object[] automationData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
                     // Configuration veto read from AppDomain data. It applies only when the slot
                     // holds object[2] whose first element is a boxed false and whose second
                     // element is a non-null string; that string becomes the exception message.
                     // Example: { false, "locked" } throws InvalidOperationException("locked"). A
                     // null slot, a length other than 2, { true, ... } or { false, null } lets the
                     // write go through.
-                    if ((null != isAllowedData) && (isAllowedData.Length == 2) && ((isAllowedData[0] is bool) && (!((bool)isAllowedData[0]))) && ((isDisallowedString = isAllowedData[1] as string) != null))
+                    if ((null != automationData) && (automationData.Length == 2) && ((automationData[0] is bool) && (!((bool)automationData[0]))) && ((errorMessage = automationData[1] as string) != null))
                     {
-                        throw new InvalidOperationException(isDisallowedString);
+                        throw new InvalidOperationException(errorMessage);
                     }
                     MaximumDriverTransferSize = value;
                 }
@@ -511,11 +511,11 @@ namespace torneTec.PlatformObjects
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
-                    string isDisallowedString;
-                    object[] isAllowedData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
-                    if ((null != isAllowedData) && (isAllowedData.Length == 2) && ((isAllowedData[0] is bool) && (!((bool)isAllowedData[0]))) && ((isDisallowedString = isAllowedData[1] as string) != null))
+                    string errorMessage;
+                    object[] automationData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
+                    if ((null != automationData) && (automationData.Length == 2) && ((automationData[0] is bool) && (!((bool)automationData[0]))) && ((errorMessage = automationData[1] as string) != null))
                     {
-                        throw new InvalidOperationException(isDisallowedString);
+                        throw new InvalidOperationException(errorMessage);
                     }
                     MessageBufferSize = value;
                 }
@@ -543,11 +543,11 @@ namespace torneTec.PlatformObjects
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
-                    string isDisallowedString;
-                    object[] isAllowedData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
-                    if ((null != isAllowedData) && (isAllowedData.Length == 2) && ((isAllowedData[0] is bool) && (!((bool)isAllowedData[0]))) && ((isDisallowedString = isAllowedData[1] as string) != null))
+                    string errorMessage;
+                    object[] automationData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
+                    if ((null != automationData) && (automationData.Length == 2) && ((automationData[0] is bool) && (!((bool)automationData[0]))) && ((errorMessage = automationData[1] as string) != null))
                     {
-                        throw new InvalidOperationException(isDisallowedString);
+                        throw new InvalidOperationException(errorMessage);
                     }
                     NumberOfTransportBuffers = value;
                 }
@@ -579,11 +579,11 @@ namespace torneTec.PlatformObjects
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
-                    string isDisallowedString;
-                    object[] isAllowedData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
-                    if ((null != isAllowedData) && (isAllowedData.Length == 2) && ((isAllowedData[0] is bool) && (!((bool)isAllowedData[0]))) && ((isDisallowedString = isAllowedData[1] as string) != null))
+                    string errorMessage;
+                    object[] automationData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
+                    if ((null != automationData) && (automationData.Length == 2) && ((automationData[0] is bool) && (!((bool)automationData[0]))) && ((errorMessage = automationData[1] as string) != null))
                     {
-                        throw new InvalidOperationException(isDisallowedString);
+                        throw new InvalidOperationException(errorMessage);
                     }
                     CommunicationThreadPriority = value;
                 }
@@ -634,11 +634,11 @@ namespace torneTec.PlatformObjects
                 }
                 using (new torneTec.Common.Automation.AutomationFlag(true))
                 {
-                    string isDisallowedString;
-                    object[] isAllowedData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
-                    if ((null != isAllowedData) && (isAllowedData.Length == 2) && ((isAllowedData[0] is bool) && (!((bool)isAllowedData[0]))) && ((isDisallowedString = isAllowedData[1] as string) != null))
+                    string errorMessage;
+                    object[] automationData = AppDomain.CurrentDomain.GetData("torneTec.PlatformManagement.Automation.ConfigurationAllowed") as object[];
+                    if ((null != automationData) && (automationData.Length == 2) && ((automationData[0] is bool) && (!((bool)automationData[0]))) && ((errorMessage = automationData[1] as string) != null))
                     {
-                        throw new InvalidOperationException(isDisallowedString);
+                        throw new InvalidOperationException(errorMessage);
                     }
                     InterpolateTimeStampValues = value;
                 }
@@ -672,43 +672,45 @@ namespace torneTec.PlatformObjects
         /// The handler list written by the event accessors below. The setters raise it directly
         /// after a successful device write.
         /// </summary>
-        PropertyChangedEventHandler p;
+        PropertyChangedEventHandler m_PropertyChanged;
 
         public event PropertyChangedEventHandler PropertyChanged
         {
             add
             {
-                // Subscribing and unsubscribing use a lock-free compare-and-swap loop on p, so the
-                // setters can read p without taking a lock.
-                System.ComponentModel.PropertyChangedEventHandler h1;
-                System.ComponentModel.PropertyChangedEventHandler h2 = p;
+                // Subscribing and unsubscribing use a lock-free compare-and-swap loop on
+                // m_PropertyChanged, so the setters can read it without taking a lock.
+                System.ComponentModel.PropertyChangedEventHandler expected;
+                System.ComponentModel.PropertyChangedEventHandler current = m_PropertyChanged;
                 do
                 {
-                    h1 = h2;
-                    System.ComponentModel.PropertyChangedEventHandler h3 = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(h1, value);
-                    // CompareExchange stores h3 only if p still holds h1, the list this pass
-                    // started from, and it always returns what p held. If another add or remove
-                    // changed p in the meantime, h2 differs from h1 and the loop rebuilds from
-                    // that newer list. Without the loop, a subscription racing with another add or
+                    expected = current;
+                    System.ComponentModel.PropertyChangedEventHandler updated = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(expected, value);
+                    // CompareExchange stores updated only if m_PropertyChanged still holds
+                    // expected, the list this pass started from, and it always returns what
+                    // m_PropertyChanged held. If another add or remove changed m_PropertyChanged in
+                    // the meantime, current differs from expected and the loop rebuilds from that
+                    // newer list. Without the loop, a subscription racing with another add or
                     // remove could be lost.
-                    h2 = System.Threading.Interlocked.CompareExchange(ref p, h3, h1);
+                    current = System.Threading.Interlocked.CompareExchange(ref m_PropertyChanged, updated, expected);
                 }
-                while (h2 != h1);
+                while (current != expected);
             }
             remove
             {
-                System.ComponentModel.PropertyChangedEventHandler h1;
-                System.ComponentModel.PropertyChangedEventHandler h2 = p;
+                System.ComponentModel.PropertyChangedEventHandler expected;
+                System.ComponentModel.PropertyChangedEventHandler current = m_PropertyChanged;
                 do
                 {
-                    h1 = h2;
-                    // Delegate.Remove returns h1 unchanged when value is not subscribed, so the
-                    // swap stores the same list and the loop ends after one pass. Removing the
-                    // last handler leaves p null, and the setters check for that before raising.
-                    System.ComponentModel.PropertyChangedEventHandler h3 = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(h1, value);
-                    h2 = System.Threading.Interlocked.CompareExchange(ref p, h3, h1);
+                    expected = current;
+                    // Delegate.Remove returns expected unchanged when value is not subscribed, so
+                    // the swap stores the same list and the loop ends after one pass. Removing the
+                    // last handler leaves m_PropertyChanged null, and the setters check for that
+                    // before raising.
+                    System.ComponentModel.PropertyChangedEventHandler updated = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref m_PropertyChanged, updated, expected);
                 }
-                while (h2 != h1);
+                while (current != expected);
             }
         }
 
